@@ -102,15 +102,16 @@ namespace UnityEngine {
 					Tell(a, "OnTriggerExit", b);
 					Tell(b, "OnTriggerExit", a);
 				}
-			foreach ((BoxCollider a, BoxCollider b) in now)
+			foreach ((BoxCollider a, BoxCollider b) in now) {
 				if (contacts.Contains((a, b))) continue;
-				else if (a.isTrigger || b.isTrigger) {
+				if (a.isTrigger || b.isTrigger) {
 					Tell(a, "OnTriggerEnter", b);
 					Tell(b, "OnTriggerEnter", a);
 				} else {
 					Tell(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
 					Tell(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
 				}
+			}
 			contacts = now;
 		}
 
