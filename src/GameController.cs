@@ -283,8 +283,7 @@ public class GameController : MonoBehaviour {
 				Player.GetComponent<CharterScript> ().enabled = true;
 				// The "p1" colliders are enabled only after pickup, so the police chase can start
 				// only on the way to the drop-off.
-				GameObject []temp=GameObject.FindGameObjectsWithTag("p1");
-				foreach (GameObject t in temp) {
+				foreach (GameObject t in GameObject.FindGameObjectsWithTag("p1")) {
 					t.GetComponent<BoxCollider>().enabled=true;
 				}
 				if(onetimeMoney){
@@ -495,8 +494,7 @@ public class GameController : MonoBehaviour {
 				fuelFull.SetActive(true);
 				// All "p1" colliders are turned off at the first hit, so the police car activates
 				// once.
-				GameObject []temp=GameObject.FindGameObjectsWithTag("p1");
-				foreach (GameObject t in temp) {
+				foreach (GameObject t in GameObject.FindGameObjectsWithTag("p1")) {
 					t.GetComponent<BoxCollider>().enabled=false;
 				}
 			}
@@ -505,8 +503,7 @@ public class GameController : MonoBehaviour {
 				FuelStatement.SetActive(true);
 				// Once any safe point is reached, all safe points switch off and the chase ends
 				// for good.
-				GameObject []temp=GameObject.FindGameObjectsWithTag("safePoint");
-				foreach (GameObject t in temp) {
+				foreach (GameObject t in GameObject.FindGameObjectsWithTag("safePoint")) {
 					t.GetComponent<BoxCollider>().enabled=false;
 				}
 			}
