@@ -37,7 +37,7 @@ public class CharterScript : MonoBehaviour {
 			if(i == PlayerPrefs.GetInt("SelectedHorse")){
 				car=selectedPlayer[i].transform;
 				Debug.Log(car.name);
-				control=ControlSelector[i].gameObject;
+				control=ControlSelector[i];
 				Debug.Log(control.name);
 			}
 		}
@@ -88,7 +88,7 @@ public class CharterScript : MonoBehaviour {
 		// GameController.
 		if(col.tag=="car"){
 			GameController.startDetection=true;
-			car.transform.rigidbody.isKinematic=false;
+			car.rigidbody.isKinematic=false;
 			control.SetActive(true);
 			// Only the two pickup passengers vanish on contact; others stay visible.
 			if(gameObject.name=="PikCustomer" || gameObject.name=="PikCustomer2" ){

@@ -52,7 +52,7 @@ public class GameController : MonoBehaviour {
 		for(int i=0;i<selectedPlayer.Length;i++){
 			if(i == PlayerPrefs.GetInt("SelectedHorse")){
 				target=selectedPlayer[i].transform;
-				Controls = ControlSelector[i].gameObject;
+				Controls = ControlSelector[i];
 			}
 		}
 		Foreground.SetActive(false);

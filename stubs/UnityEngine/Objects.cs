@@ -32,7 +32,6 @@ namespace UnityEngine {
 			return component;
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public T GetComponent<T>() where T : Component {
